@@ -27,6 +27,18 @@ namespace color2
         public MainPage()
         {            
             InitializeComponent();            
+            rnd = new Random();
+            whiteEllipses = new List<Ellipse> { ellipse1, ellipse2, ellipse3, ellipse4, ellipse5, ellipse6, ellipse7, ellipse8 };
+            brushs = new List<Brush> { new SolidColorBrush(Colors.Red), new SolidColorBrush(Colors.Green), new SolidColorBrush(Colors.Blue),
+                new SolidColorBrush(Colors.Orange), new SolidColorBrush(Colors.White), new SolidColorBrush(Colors.Yellow) };
+            // The coloured circles hold the very brushes of brushs, since colours are compared by reference.
+            red1.Fill = red2.Fill = brushs[0];
+            green1.Fill = green2.Fill = brushs[1];
+            blue1.Fill = blue2.Fill = brushs[2];
+            orenge1.Fill = orenge2.Fill = brushs[3];
+            dTmr2 = new DispatcherTimer();
+            dTmr2.Interval = TimeSpan.FromSeconds(1);
+            dTmr2.Tick += new EventHandler(dTmr2_Tick);
         }
         #region main
         private void dTmr2_Tick(object sender, EventArgs e)
