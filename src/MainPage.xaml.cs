@@ -152,12 +152,13 @@ namespace color2
         }
 
         /// <summary>
-        /// This toggles the game. The info window calls it once on opening and once on closing, so
-        /// the game pauses and then resumes.
+        /// This toggles a running game; before the first start and after Game Over it does nothing.
+        /// The info window calls it once on opening and once on closing, so the game pauses and then
+        /// resumes.
         /// </summary>
         private void Pause_Click(object sender, RoutedEventArgs e)
         {
-            if (dTmr != null)
+            if (dTmr != null && startButton.Visibility == Visibility.Collapsed)
             {
                 if (dTmr.IsEnabled)
                 {

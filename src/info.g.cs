@@ -9,6 +9,7 @@ namespace color2
     {
         internal Grid LayoutRoot;
         internal TextBlock textBlock1;
+        internal Button CancelButton;
         internal Button OKButton;
 
         public void InitializeComponent()
@@ -16,6 +17,7 @@ namespace color2
             Application.LoadComponent(this, new Uri("/color2;component/info.xaml", UriKind.Relative));
             LayoutRoot = (Grid)FindName("LayoutRoot");
             textBlock1 = (TextBlock)FindName("textBlock1");
+            CancelButton = (Button)FindName("CancelButton");
             OKButton = (Button)FindName("OKButton");
         }
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Controls;
@@ -189,6 +190,49 @@ namespace color2.Tests
             plugin.Advance(TimeSpan.FromMilliseconds(300));
             Assert.Equal("Points +10", Text("textBlock1"));
             Assert.Equal("", Text("textBlock2"));
+        }
+
+        [Fact]
+        public void Info_pauses_a_running_game_until_closed_and_leaves_a_finished_board_still()
+        {
+            Press(Key.Enter);
+            Press(Key.P);
+            Assert.Contains("== Info ==", plugin.Screen);
+            Assert.Contains("[OK]\n[Cancel]", plugin.Screen);
+            string count = Text("colorCount");
+            Tick(3);
+            Assert.Equal(count, Text("colorCount"));
+            Assert.True(plugin.Click("OKButton"));
+            Assert.DoesNotContain("Info ==", plugin.Screen);
+            Tick();
+            Assert.Equal("14: To go", Text("colorCount"));
+
+            Assert.True(plugin.Click("info"));
+            Tick(2);
+            Assert.True(plugin.Click("CancelButton"));
+            Tick(2);
+            Assert.Equal("13: To go", Text("colorCount"));
+
+            Tick(27);
+            Assert.Contains("Game Over", plugin.Screen);
+            Press(Key.I);
+            Tick();
+            plugin.Click("OKButton");
+            Tick(2);
+            Assert.Equal("0: To go", Text("colorCount"));
+            Assert.Equal(-1, Lit());
+        }
+
+        [Fact]
+        public void An_error_that_escapes_reaches_the_report_to_the_page_and_the_game_goes_on()
+        {
+            var console = new StringWriter();
+            Console.SetError(console);
+            Press(Key.Enter);
+            Deployment.Current.Dispatcher.BeginInvoke(() => throw new InvalidOperationException("a \"quoted\" fault"));
+            Tick();
+            Assert.StartsWith("throw new Error(\"Unhandled Error in Silverlight Application a 'quoted' fault", console.ToString());
+            Assert.Equal("14: To go", Text("colorCount"));
         }
     }
 }
