@@ -21,8 +21,9 @@ var last = TimeSpan.Zero;
 string shown = null;
 void Print()
 {
-    if (plugin.Screen != shown)
-        Console.WriteLine((shown = plugin.Screen) + "\n--------");
+    string screen = plugin.Screen;
+    if (screen != shown)
+        Console.WriteLine((shown = screen) + "\n--------");
 }
 
 while (!lines.IsCompleted)
