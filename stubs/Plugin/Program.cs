@@ -33,8 +33,9 @@ while (!lines.IsCompleted)
     {
         if (line.StartsWith("click "))
         {
-            if (!plugin.Click(line[6..].Trim()))
-                Console.WriteLine("nothing shown is named " + line[6..].Trim());
+            string name = line[6..].Trim();
+            if (!plugin.Click(name))
+                Console.WriteLine("nothing shown is named " + name);
         }
         else if (Enum.TryParse(line, true, out Key key) && Enum.IsDefined(key))
         {

@@ -43,9 +43,9 @@ namespace System.Windows
 
         static void Build(object component, XElement tag, object element)
         {
+            var type = element.GetType();
             foreach (var a in tag.Attributes().Where(a => !a.IsNamespaceDeclaration))
             {
-                var type = element.GetType();
                 if (a.Name.LocalName == "Name" && a.Name.Namespace != XNamespace.None)
                     ((UIElement)element).Name = a.Value;
                 else if (a.Name.Namespace != XNamespace.None)
@@ -58,8 +58,8 @@ namespace System.Windows
             }
             foreach (var child in tag.Elements().Where(c => !c.Name.LocalName.Contains('.')))
             {
-                var type = typeof(UIElement).Assembly.GetTypes().Single(t => t.Name == child.Name.LocalName);
-                var e = (UIElement)Activator.CreateInstance(type);
+                var e = (UIElement)Activator.CreateInstance(
+                    typeof(UIElement).Assembly.GetTypes().Single(t => t.Name == child.Name.LocalName));
                 ((UIElement)element).Children.Add(e);
                 Build(component, child, e);
             }
