@@ -216,6 +216,13 @@ namespace color2
                 textBlock1.Text = textBlock2.Text;
                 textBlock2.Text = "Points +40";
                 score += 40;
+                // The bonus can carry the score past a multiple of 250, so it raises the level too.
+                if (score % 250 < 40)
+                {
+                    count = 0;
+                    level++;
+                    dTmr.Interval = dTmr.Interval.Subtract(TimeSpan.FromMilliseconds(50));
+                }
                 textScore.Text = "Score: " + score.ToString();                 
                 textLevel.Text = "Level: " + level.ToString();                
                 levelLabel.Text = "Level " + level.ToString();                

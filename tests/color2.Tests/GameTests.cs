@@ -162,7 +162,7 @@ namespace color2.Tests
         }
 
         [Fact]
-        public void Reaching_250_raises_the_level_and_shortens_the_round_by_50_ms()
+        public void Reaching_250_by_a_hit_or_a_bonus_raises_the_level_and_shortens_the_round_by_50_ms()
         {
             Press(Key.Enter);
             for (int pair = 0; pair < 12; pair++)
@@ -179,6 +179,26 @@ namespace color2.Tests
             plugin.Advance(TimeSpan.FromMilliseconds(1));
             Assert.NotEqual(-1, Lit());
             Assert.Equal("14: To go", Text("colorCount"));
+
+            // A game of nine pairs that shows both bonuses reaches 220 before the second one.
+            Tick();
+            for (int game = 0; game < 100 && Text("textScore") != "Score: 260"; game++)
+            {
+                Press(Key.Enter);
+                for (int pair = 0; pair < 9; pair++)
+                {
+                    Tick();
+                    int lit = Lit();
+                    Press(TopKeys[lit]);
+                    Press(Colours[Fill(lit)].Key);
+                    if (plugin.Screen.Contains("bonus=Gold"))
+                        Press(Key.Space);
+                    Tick();
+                }
+            }
+            Assert.Equal("Score: 260", Text("textScore"));
+            Assert.Equal("Level 2", Text("levelLabel"));
+            Assert.Equal("15: To go", Text("colorCount"));
         }
 
         [Fact]
