@@ -40,13 +40,15 @@ namespace color2.Tests
             plugin.KeyUp(key);
         }
 
-        /// <summary>Lights a pair and hits it, then the colour it asks for: 20 points, two ticks.</summary>
-        void PlayPair()
+        /// <summary>Lights a pair and hits it, then the colour it asks for: 20 points, two ticks; and a shown bonus if asked.</summary>
+        void PlayPair(bool takeBonus = false)
         {
             Tick();
             int lit = Lit();
             Press(TopKeys[lit]);
             Press(Colours[Fill(lit)].Key);
+            if (takeBonus && plugin.Screen.Contains("bonus=Gold"))
+                Press(Key.Space);
             Tick();
         }
 
@@ -186,15 +188,7 @@ namespace color2.Tests
             {
                 Press(Key.Enter);
                 for (int pair = 0; pair < 9; pair++)
-                {
-                    Tick();
-                    int lit = Lit();
-                    Press(TopKeys[lit]);
-                    Press(Colours[Fill(lit)].Key);
-                    if (plugin.Screen.Contains("bonus=Gold"))
-                        Press(Key.Space);
-                    Tick();
-                }
+                    PlayPair(takeBonus: true);
             }
             Assert.Equal("Score: 260", Text("textScore"));
             Assert.Equal("Level 2", Text("levelLabel"));
