@@ -236,7 +236,7 @@ namespace color2
         /// highlight again. The event args are passed as null, so the handlers called from here
         /// must not read them.
         /// </summary>
-        private void ellipse4_KeyUp(object sender, KeyEventArgs e)
+        private void UserControl_KeyUp(object sender, KeyEventArgs e)
         {
             lock(locker)
             {
