@@ -103,11 +103,11 @@ namespace color2
         /// The argument is true for a hit on a lit circle and false for a hit on the coloured
         /// circle it asked for. The score grows by 10 either way.
         /// </summary>
-        private void updateScore(bool orientation)
+        private void updateScore(bool litCircle)
         {
             textBlock1.Text = textBlock2.Text;
             score += 10;
-            textBlock2.Text = orientation? "Points +10" : "Points +20";
+            textBlock2.Text = litCircle? "Points +10" : "Points +20";
             // This clears the pending colour so that one lit circle can earn only one colour hit.
             nextButton = brushs[4];
             textScore.Text = "Score: " + score.ToString();
