@@ -32,7 +32,7 @@ namespace color2
         {
             // With a debugger attached, the exception is left unhandled so that the debugger can
             // break on it.
-            if (!System.Diagnostics.Debugger.IsAttached)
+            if (!Debugger.IsAttached)
             {
                 // NOTE: This will allow the application to continue running after an exception has been thrown
                 // but not handled. 

@@ -18,7 +18,7 @@ namespace color2
         bool state = left;
         int score, level, count;       
         Random rnd;
-        private List<System.Windows.Media.Brush> brushs;
+        private List<Brush> brushs;
         private List<Ellipse> whiteEllipses;
         private Brush nextButton;
         private object locker = new object();
@@ -87,8 +87,7 @@ namespace color2
                 // chance.
                 if (count == 4 || count == 9)
                 {
-                    int num = rnd.Next(0, 2);
-                    if (num == 1)
+                    if (rnd.Next(0, 2) == 1)
                     {                        
                         bonus.Visibility = Visibility.Visible;
                         bonus1.Visibility = Visibility.Visible;
